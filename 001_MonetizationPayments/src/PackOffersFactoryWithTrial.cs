@@ -42,11 +42,10 @@ namespace Monetization.Payments
         public System.Collections.Generic.IEnumerable<IOffer> GetWebPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
         {
             // Here the provider must implement ICrossedOutSubscriptionPricesProvider,
-            // ICrossedOutTrialPricesProvider, ITrialPricesProvider and
-            // IAdditionalItemPriceProvider.
+            // ITrialPricesProvider and IAdditionalItemPriceProvider.
             var extendedSubscriptionPricesProvider = (ICrossedOutSubscriptionPricesProvider)subscriptionPricesProvider;
 
-            var priceProvider = (ICrossedOutTrialPricesProvider)subscriptionPricesProvider;
+            var priceProvider = (ITrialPricesProvider)subscriptionPricesProvider;
             
             var initialTrialSpeedPackSubscriptionPrice = ((ITrialPricesProvider)subscriptionPricesProvider).GetInitialTrialPeriodPrice();
 
@@ -74,7 +73,7 @@ namespace Monetization.Payments
         {
             var extendedSubscriptionPricesProvider = (ICrossedOutSubscriptionPricesProvider)subscriptionPricesProvider;
 
-            var priceProvider = (ICrossedOutTrialPricesProvider)subscriptionPricesProvider;
+            var priceProvider = (ITrialPricesProvider)subscriptionPricesProvider;
 
             var initialTrialSpeedPackSubscriptionPrice = ((ITrialPricesProvider)subscriptionPricesProvider).GetInitialTrialPeriodPrice();
 
@@ -146,7 +145,7 @@ namespace Monetization.Payments
         {
             var extendedSubscriptionPricesProvider = (ICrossedOutSubscriptionPricesProvider)subscriptionPricesProvider;
 
-            var priceProvider = (ICrossedOutTrialPricesProvider)subscriptionPricesProvider;
+            var priceProvider = (ITrialPricesProvider)subscriptionPricesProvider;
 
             var initialTrialSpeedPackSubscriptionPrice = ((ITrialPricesProvider)subscriptionPricesProvider).GetInitialTrialPeriodPrice();
 
@@ -172,7 +171,7 @@ namespace Monetization.Payments
         {
             var extendedSubscriptionPricesProvider = (ICrossedOutSubscriptionPricesProvider)subscriptionPricesProvider;
 
-            var priceProvider = (ICrossedOutTrialPricesProvider)subscriptionPricesProvider;
+            var priceProvider = (ITrialPricesProvider)subscriptionPricesProvider;
 
             var initialTrialSpeedPackSubscriptionPrice = ((ITrialPricesProvider)subscriptionPricesProvider).GetInitialTrialPeriodPrice();
 
@@ -199,7 +198,7 @@ namespace Monetization.Payments
         {
             var extendedSubscriptionPricesProvider = (ICrossedOutSubscriptionPricesProvider)subscriptionPricesProvider;
 
-            var priceProvider = (ICrossedOutTrialPricesProvider)subscriptionPricesProvider;
+            var priceProvider = (ITrialPricesProvider)subscriptionPricesProvider;
 
             var initialTrialSpeedPackSubscriptionPrice = ((ITrialPricesProvider)subscriptionPricesProvider).GetInitialTrialPeriodPrice();
 
@@ -226,7 +225,7 @@ namespace Monetization.Payments
         {
             var extendedSubscriptionPricesProvider = (ICrossedOutSubscriptionPricesProvider)subscriptionPricesProvider;
 
-            var priceProvider = (ICrossedOutTrialPricesProvider)subscriptionPricesProvider;
+            var priceProvider = (ITrialPricesProvider)subscriptionPricesProvider;
 
             var initialTrialSpeedPackSubscriptionPrice = ((ITrialPricesProvider)subscriptionPricesProvider).GetInitialTrialPeriodPrice();
 

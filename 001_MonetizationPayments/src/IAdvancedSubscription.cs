@@ -1,0 +1,9 @@
+namespace Monetization.Payments
+{
+    public interface IAdvancedSubscription
+    {
+        decimal FirstPeriodPrice { get; }
+
+        decimal NextPeriodPrice { get; }
+    }
+}

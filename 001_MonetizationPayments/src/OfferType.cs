@@ -1,0 +1,11 @@
+namespace Monetization.Payments
+{
+    public enum OfferType
+    {
+        Unlimited,
+        SubscriptionForShortPeriod,
+        PremiumSubscriptionForShortPeriod,
+        PremiumSubscriptionForLongPeriod,
+        TrialShortSpeedPackSubscription
+    }
+}

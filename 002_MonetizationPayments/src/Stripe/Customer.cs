@@ -1,0 +1,6 @@
+namespace Monetization.Payments.Stripe
+{
+    public class Customer
+    {
+    }
+}

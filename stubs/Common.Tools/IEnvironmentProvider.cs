@@ -1,0 +1,8 @@
+// Stand-in for the outside Common.Tools library: only the members this library calls.
+namespace Common.Tools
+{
+    public interface IEnvironmentProvider
+    {
+        ApplicationEnvironment GetEnvironment();
+    }
+}
