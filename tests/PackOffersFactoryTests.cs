@@ -53,7 +53,7 @@ namespace Monetization.Payments.Tests
             AssertSubscription(megaOffers[1], Products.ConverterMegaPackSubscriptionFor12Months, OfferType.PremiumSubscriptionForLongPeriod, 19.99m, 69.99m, 49.99m);
             AssertUnlimited(megaOffers[2], Products.ConverterMegaPackUnlimited, 99.99m, 149.99m);
             AssertSubscription(everywhereOffers[0], Products.ConverterMegaPackEverywhereSubscription, OfferType.SubscriptionForShortPeriod, 1.99m, 14.99m, 9.99m);
-            AssertSubscription(everywhereOffers[1], Products.ConverterMegaPackEverywhereSubscriptionFor12Months, OfferType.PremiumSubscriptionForShortPeriod, 19.99m, 69.99m, 0m);
+            AssertSubscription(everywhereOffers[1], Products.ConverterMegaPackEverywhereSubscriptionFor12Months, OfferType.PremiumSubscriptionForLongPeriod, 19.99m, 69.99m, 49.99m);
             Assert.Equal(Products.ConverterMegaPackEverywhereUnlimited, everywhereOffers[2].Product);
             Assert.Equal(149.99m, everywhereOffers[2].CrossedOutPrice);
             Assert.Null(everywhereOffers[2].AdditionalItems);

@@ -130,7 +130,7 @@ namespace Monetization.Payments
                                                                         PackType.Mega, OfferType.SubscriptionForShortPeriod, _currency, null, extendedSubscriptionPricesProvider.GetCrossedOutShortPeriodPrice(), subscriptionPricesProvider.GetShortPeriodPrice());
 
             var subscriptionOfferForLongPeriod = new SubscriptionOffer(subscriptionPricesProvider.GetInitialLongPeriodPrice(), Products.ConverterMegaPackEverywhereSubscriptionFor12Months,
-                                                                       PackType.Mega, OfferType.PremiumSubscriptionForShortPeriod, _currency, null, extendedSubscriptionPricesProvider.GetCrossedOutLongPeriodPrice());
+                                                                       PackType.Mega, OfferType.PremiumSubscriptionForLongPeriod, _currency, null, extendedSubscriptionPricesProvider.GetCrossedOutLongPeriodPrice(), subscriptionPricesProvider.GetLongPeriodPrice());
 
             var megaPackOffer = new Offer(subscriptionPricesProvider.GetUnlimitedPeriodPrice(), Products.ConverterMegaPackEverywhereUnlimited, PackType.Mega,
                                           OfferType.Unlimited, _currency, null, extendedSubscriptionPricesProvider.GetCrossedOutUnlimitedPeriodPrice());
