@@ -1,6 +1,5 @@
+using System.Collections.Generic;
 using Monetization.Payments.PriceProvidersInterfaces;
-
-
 
 namespace Monetization.Payments
 {
@@ -39,19 +38,15 @@ namespace Monetization.Payments
         /// add-ons. The Gold, Mp3, Subtitles, SuperSpeed and RemoveBranding methods repeat this
         /// shape and change only the product and pack type.
         /// </summary>
-        public System.Collections.Generic.IEnumerable<IOffer> GetWebPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
+        public IEnumerable<IOffer> GetWebPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
         {
             // Here the provider must implement ICrossedOutSubscriptionPricesProvider,
             // ITrialPricesProvider and IAdditionalItemPriceProvider.
             var extendedSubscriptionPricesProvider = (ICrossedOutSubscriptionPricesProvider)subscriptionPricesProvider;
 
-            var priceProvider = (ITrialPricesProvider)subscriptionPricesProvider;
+            var trialPricesProvider = (ITrialPricesProvider)subscriptionPricesProvider;
             
-            var initialTrialSpeedPackSubscriptionPrice = ((ITrialPricesProvider)subscriptionPricesProvider).GetInitialTrialPeriodPrice();
-
-            var trialSpeedPackSubscriptionPrice = ((ITrialPricesProvider)subscriptionPricesProvider).GetTrialPeriodPrice();
-
-            var converterPackOfferWithTrial = new SubscriptionOffer(initialTrialSpeedPackSubscriptionPrice, Products.ConverterWebTrialSubscriptionKit, PackType.Web, OfferType.TrialShortSpeedPackSubscription, _currency, null, priceProvider.GetCrossedOutTrialPeriodPrice(), trialSpeedPackSubscriptionPrice);
+            var converterPackOfferWithTrial = new SubscriptionOffer(trialPricesProvider.GetInitialTrialPeriodPrice(), Products.ConverterWebTrialSubscriptionKit, PackType.Web, OfferType.TrialShortSpeedPackSubscription, _currency, null, trialPricesProvider.GetCrossedOutTrialPeriodPrice(), trialPricesProvider.GetTrialPeriodPrice());
             
             var converterPackOfferWithSubscription = new SubscriptionOffer(subscriptionPricesProvider.GetInitialShortPeriodPrice(), Products.ConverterWebPackSubscription, PackType.Web,
                                                                            OfferType.SubscriptionForShortPeriod, _currency, null, extendedSubscriptionPricesProvider.GetCrossedOutShortPeriodPrice(), subscriptionPricesProvider.GetShortPeriodPrice());
@@ -69,17 +64,13 @@ namespace Monetization.Payments
         /// <summary>
         /// Same three offers and the same order as GetWebPackOffers, for the Gold products.
         /// </summary>
-        public System.Collections.Generic.IEnumerable<IOffer> GetGoldPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
+        public IEnumerable<IOffer> GetGoldPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
         {
             var extendedSubscriptionPricesProvider = (ICrossedOutSubscriptionPricesProvider)subscriptionPricesProvider;
 
-            var priceProvider = (ITrialPricesProvider)subscriptionPricesProvider;
-
-            var initialTrialSpeedPackSubscriptionPrice = ((ITrialPricesProvider)subscriptionPricesProvider).GetInitialTrialPeriodPrice();
-
-            var trialSpeedPackSubscriptionPrice = ((ITrialPricesProvider)subscriptionPricesProvider).GetTrialPeriodPrice();
+            var trialPricesProvider = (ITrialPricesProvider)subscriptionPricesProvider;
             
-            var converterPackOfferWithTrial = new SubscriptionOffer(initialTrialSpeedPackSubscriptionPrice, Products.ConverterGoldTrialSubscriptionKit, PackType.Gold, OfferType.TrialShortSpeedPackSubscription, _currency, null, priceProvider.GetCrossedOutTrialPeriodPrice(), trialSpeedPackSubscriptionPrice);
+            var converterPackOfferWithTrial = new SubscriptionOffer(trialPricesProvider.GetInitialTrialPeriodPrice(), Products.ConverterGoldTrialSubscriptionKit, PackType.Gold, OfferType.TrialShortSpeedPackSubscription, _currency, null, trialPricesProvider.GetCrossedOutTrialPeriodPrice(), trialPricesProvider.GetTrialPeriodPrice());
             
             var converterPackOfferWithSubscription = new SubscriptionOffer(subscriptionPricesProvider.GetInitialShortPeriodPrice(), Products.ConverterGoldPackSubscription, PackType.Gold,
                                                                            OfferType.SubscriptionForShortPeriod, _currency, null, extendedSubscriptionPricesProvider.GetCrossedOutShortPeriodPrice(), subscriptionPricesProvider.GetShortPeriodPrice());
@@ -97,7 +88,7 @@ namespace Monetization.Payments
         /// the crossed-out and additional-item interfaces. The offers are a short and a long
         /// premium subscription plus unlimited, in that order.
         /// </summary>
-        public System.Collections.Generic.IEnumerable<IOffer> GetMegaPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
+        public IEnumerable<IOffer> GetMegaPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
         {
             var extendedSubscriptionPricesProvider = (ICrossedOutSubscriptionPricesProvider)subscriptionPricesProvider;
 
@@ -122,7 +113,7 @@ namespace Monetization.Payments
         /// long-period prices. The shown offer and the checkout charge match only while both
         /// providers return the same values.
         /// </summary>
-        public System.Collections.Generic.IEnumerable<IOffer> GetMegaPackEverywhereOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
+        public IEnumerable<IOffer> GetMegaPackEverywhereOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
         {
             var extendedSubscriptionPricesProvider = (ICrossedOutSubscriptionPricesProvider)subscriptionPricesProvider;
 
@@ -141,17 +132,13 @@ namespace Monetization.Payments
         /// <summary>
         /// Same three offers and the same order as GetWebPackOffers, for the Mp3 products.
         /// </summary>
-        public System.Collections.Generic.IEnumerable<IOffer> GetMp3PackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
+        public IEnumerable<IOffer> GetMp3PackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
         {
             var extendedSubscriptionPricesProvider = (ICrossedOutSubscriptionPricesProvider)subscriptionPricesProvider;
 
-            var priceProvider = (ITrialPricesProvider)subscriptionPricesProvider;
+            var trialPricesProvider = (ITrialPricesProvider)subscriptionPricesProvider;
 
-            var initialTrialSpeedPackSubscriptionPrice = ((ITrialPricesProvider)subscriptionPricesProvider).GetInitialTrialPeriodPrice();
-
-            var trialSpeedPackSubscriptionPrice = ((ITrialPricesProvider)subscriptionPricesProvider).GetTrialPeriodPrice();
-
-            var converterPackOfferWithTrial = new SubscriptionOffer(initialTrialSpeedPackSubscriptionPrice, Products.ConverterMp3TrialSubscriptionKit, PackType.Mp3, OfferType.TrialShortSpeedPackSubscription, _currency, null, priceProvider.GetCrossedOutTrialPeriodPrice(), trialSpeedPackSubscriptionPrice);
+            var converterPackOfferWithTrial = new SubscriptionOffer(trialPricesProvider.GetInitialTrialPeriodPrice(), Products.ConverterMp3TrialSubscriptionKit, PackType.Mp3, OfferType.TrialShortSpeedPackSubscription, _currency, null, trialPricesProvider.GetCrossedOutTrialPeriodPrice(), trialPricesProvider.GetTrialPeriodPrice());
             
             var converterPackOfferWithSubscription = new SubscriptionOffer(subscriptionPricesProvider.GetInitialShortPeriodPrice(), Products.ConverterMp3PackSubscription, PackType.Mp3,
                                                                            OfferType.SubscriptionForShortPeriod, _currency, null, extendedSubscriptionPricesProvider.GetCrossedOutShortPeriodPrice(), subscriptionPricesProvider.GetShortPeriodPrice());
@@ -167,17 +154,13 @@ namespace Monetization.Payments
         /// <summary>
         /// Same three offers and the same order as GetWebPackOffers, for the Subtitles products.
         /// </summary>
-        public System.Collections.Generic.IEnumerable<IOffer> GetSubtitlesPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
+        public IEnumerable<IOffer> GetSubtitlesPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
         {
             var extendedSubscriptionPricesProvider = (ICrossedOutSubscriptionPricesProvider)subscriptionPricesProvider;
 
-            var priceProvider = (ITrialPricesProvider)subscriptionPricesProvider;
+            var trialPricesProvider = (ITrialPricesProvider)subscriptionPricesProvider;
 
-            var initialTrialSpeedPackSubscriptionPrice = ((ITrialPricesProvider)subscriptionPricesProvider).GetInitialTrialPeriodPrice();
-
-            var trialSpeedPackSubscriptionPrice = ((ITrialPricesProvider)subscriptionPricesProvider).GetTrialPeriodPrice();
-
-            var converterPackOfferWithTrial = new SubscriptionOffer(initialTrialSpeedPackSubscriptionPrice, Products.ConverterSubtitlesTrialSubscriptionKit, PackType.Subtitles, OfferType.TrialShortSpeedPackSubscription, _currency, null, priceProvider.GetCrossedOutTrialPeriodPrice(), trialSpeedPackSubscriptionPrice);
+            var converterPackOfferWithTrial = new SubscriptionOffer(trialPricesProvider.GetInitialTrialPeriodPrice(), Products.ConverterSubtitlesTrialSubscriptionKit, PackType.Subtitles, OfferType.TrialShortSpeedPackSubscription, _currency, null, trialPricesProvider.GetCrossedOutTrialPeriodPrice(), trialPricesProvider.GetTrialPeriodPrice());
             
             var converterPackOfferWithSubscription = new SubscriptionOffer(subscriptionPricesProvider.GetInitialShortPeriodPrice(), Products.ConverterSubtitlesPackSubscription, PackType.Subtitles,
                                                                            OfferType.SubscriptionForShortPeriod, _currency, null, extendedSubscriptionPricesProvider.GetCrossedOutShortPeriodPrice(), subscriptionPricesProvider.GetShortPeriodPrice());
@@ -194,17 +177,13 @@ namespace Monetization.Payments
         /// Same three offers and the same order as GetWebPackOffers. The products are the
         /// Superspeed ones, under PackType.Speed.
         /// </summary>
-        public System.Collections.Generic.IEnumerable<IOffer> GetSuperSpeedPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
+        public IEnumerable<IOffer> GetSuperSpeedPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
         {
             var extendedSubscriptionPricesProvider = (ICrossedOutSubscriptionPricesProvider)subscriptionPricesProvider;
 
-            var priceProvider = (ITrialPricesProvider)subscriptionPricesProvider;
+            var trialPricesProvider = (ITrialPricesProvider)subscriptionPricesProvider;
 
-            var initialTrialSpeedPackSubscriptionPrice = ((ITrialPricesProvider)subscriptionPricesProvider).GetInitialTrialPeriodPrice();
-
-            var trialSpeedPackSubscriptionPrice = ((ITrialPricesProvider)subscriptionPricesProvider).GetTrialPeriodPrice();
-
-            var converterPackOfferWithTrial = new SubscriptionOffer(initialTrialSpeedPackSubscriptionPrice, Products.ConverterSuperspeedTrialSubscriptionKit, PackType.Speed, OfferType.TrialShortSpeedPackSubscription, _currency, null, priceProvider.GetCrossedOutTrialPeriodPrice(), trialSpeedPackSubscriptionPrice);
+            var converterPackOfferWithTrial = new SubscriptionOffer(trialPricesProvider.GetInitialTrialPeriodPrice(), Products.ConverterSuperspeedTrialSubscriptionKit, PackType.Speed, OfferType.TrialShortSpeedPackSubscription, _currency, null, trialPricesProvider.GetCrossedOutTrialPeriodPrice(), trialPricesProvider.GetTrialPeriodPrice());
 
             var converterPackOfferWithSubscription = new SubscriptionOffer(subscriptionPricesProvider.GetInitialShortPeriodPrice(), Products.ConverterSuperspeedPackSubscription, PackType.Speed,
                                                                            OfferType.SubscriptionForShortPeriod, _currency, null, extendedSubscriptionPricesProvider.GetCrossedOutShortPeriodPrice(), subscriptionPricesProvider.GetShortPeriodPrice());
@@ -221,17 +200,13 @@ namespace Monetization.Payments
         /// Same three offers and the same order as GetWebPackOffers, for the RemoveBranding
         /// products.
         /// </summary>
-        public System.Collections.Generic.IEnumerable<IOffer> GetRemoveBrandingPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
+        public IEnumerable<IOffer> GetRemoveBrandingPackOffers(ISubscriptionPricesProvider subscriptionPricesProvider)
         {
             var extendedSubscriptionPricesProvider = (ICrossedOutSubscriptionPricesProvider)subscriptionPricesProvider;
 
-            var priceProvider = (ITrialPricesProvider)subscriptionPricesProvider;
+            var trialPricesProvider = (ITrialPricesProvider)subscriptionPricesProvider;
 
-            var initialTrialSpeedPackSubscriptionPrice = ((ITrialPricesProvider)subscriptionPricesProvider).GetInitialTrialPeriodPrice();
-
-            var trialSpeedPackSubscriptionPrice = ((ITrialPricesProvider)subscriptionPricesProvider).GetTrialPeriodPrice();
-
-            var converterPackOfferWithTrial = new SubscriptionOffer(initialTrialSpeedPackSubscriptionPrice, Products.ConverterRemovebrandingTrialSubscriptionKit, PackType.RemoveBranding, OfferType.TrialShortSpeedPackSubscription, _currency, null, priceProvider.GetCrossedOutTrialPeriodPrice(), trialSpeedPackSubscriptionPrice);
+            var converterPackOfferWithTrial = new SubscriptionOffer(trialPricesProvider.GetInitialTrialPeriodPrice(), Products.ConverterRemovebrandingTrialSubscriptionKit, PackType.RemoveBranding, OfferType.TrialShortSpeedPackSubscription, _currency, null, trialPricesProvider.GetCrossedOutTrialPeriodPrice(), trialPricesProvider.GetTrialPeriodPrice());
             
             var converterPackOfferWithSubscription = new SubscriptionOffer(subscriptionPricesProvider.GetInitialShortPeriodPrice(), Products.ConverterRemovebrandingPackSubscription, PackType.RemoveBranding,
                                                                            OfferType.SubscriptionForShortPeriod, _currency, null, extendedSubscriptionPricesProvider.GetCrossedOutShortPeriodPrice(), subscriptionPricesProvider.GetShortPeriodPrice());
