@@ -27,12 +27,10 @@ namespace Monetization.Payments
 
         public string GenerateLinkFor(IPaymentInfo paymentInfo)
         {
-            var offerProduct = paymentInfo.Offer.Product;
-            
             // The product id comes from the shared canonical mapping. The discount is decided here
             // from the product alone.
             var paymentLink = new DirectContextualCommercePayment(_webPaymentAnalyticsSender, paymentInfo.Offer.TotalPrice, 
-                _contextualCommerceUriProvider, OfferNameToCanonicalProductIdMapping.GetCanonicalProductId(offerProduct), 
+                _contextualCommerceUriProvider, OfferNameToCanonicalProductIdMapping.GetCanonicalProductId(paymentInfo.Offer.Product), 
                 _country, GetDiscountAmountForProduct(paymentInfo.Offer.Product));
 
             paymentLink.SetPaymentSessionGuid(paymentInfo.PaymentSessionId);

@@ -51,14 +51,12 @@ namespace Monetization.Payments
             // sandbox checkout.
             var defaultUriProvider = new DefaultUriProvider(new Uri(_environmentProvider.GetEnvironment() == ApplicationEnvironment.Production ? _defaultProductionUriString : _defaultStagingUriString));
 
-            var offerProduct = paymentInfo.Offer.Product;
-
             // This is null for every product except the two Mega pack Everywhere subscriptions.
             // PaddlePayment receives it either way.
             var advancedSubscription = GetAdvancedSubscription(paymentInfo);
 
             var paddlePayment = new PaddlePayment(_webPaymentAnalyticsSender, _environmentProvider,
-                OfferNameToCanonicalProductIdMapping.GetCanonicalProductId(offerProduct),
+                OfferNameToCanonicalProductIdMapping.GetCanonicalProductId(paymentInfo.Offer.Product),
                 _country, defaultUriProvider, _analytics, _httpClient, advancedSubscription);
 
             // The session must be set before GenerateLink so the link carries it.
